@@ -38,9 +38,9 @@ namespace UnityEngine
 		}
 	}
 
+	// the scripts only copy rotations from one transform to another
 	public struct Quaternion
 	{
-		public float x, y, z, w;
 	}
 
 	public record struct Color (float r, float g, float b, float a)
