@@ -50,9 +50,11 @@ public class PlayerMove : MonoBehaviour {
 	{
 		SoundManager.instance.MovePlay ();
 		GameManager.instance.Fuel (1);
-		Vector3 target = transform.position + direction;
-		while (transform.position != target) {
-			transform.position = Vector3.MoveTowards (transform.position, target, speed * Time.deltaTime);
+		Vector3 moved = new Vector3 ();
+		while (moved != direction) {
+			Vector3 step = Vector3.MoveTowards (moved, direction, speed * Time.deltaTime);
+			transform.position = transform.position + step - moved;
+			moved = step;
 			yield return null;
 		}
 		SoundManager.instance.MoveStop ();

@@ -74,6 +74,9 @@ public class GameTests {
 		Assert.Equal (start + Vector3.up, Position ("Player"));
 		Assert.True (sounds.IndexOf ("sound MoveSound plays") < sounds.IndexOf ("sound MoveSound stops"));
 		Assert.Equal ("FUEL: 99%", Text ("FuelText").text);
+		sounds = Do ("click LEFT", "click UP", "wait 1.1");
+		Assert.Equal (start + Vector3.left + Vector3.up * 2, Position ("Player"));
+		Assert.Equal (2, sounds.Split ("sound MoveSound stops").Length - 1);
 	}
 
 	[Fact]
@@ -235,7 +238,8 @@ public class GameTests {
 		Do ("click START", "click MUTE");
 		Assert.True (AudioListener.pause);
 		Assert.Equal (Color.red, Text ("MUTE").color);
-		Do ("click MUTE");
+		Assert.DoesNotContain ("sound MoveSound plays", Do ("click FORWARD"));
+		Assert.Contains ("sound MoveSound plays", Do ("click MUTE", "click FORWARD"));
 		Assert.False (AudioListener.pause);
 		Assert.Equal (Color.white, Text ("MUTE").color);
 	}

@@ -73,7 +73,7 @@ namespace UnityEngine
 
 	public class AudioSource : Component
 	{
-		public void Play () => Console.WriteLine ("sound " + name + " plays");
+		public void Play () => Console.WriteLine ("sound " + name + (AudioListener.pause ? " muted" : " plays"));
 
 		public void Stop () => Console.WriteLine ("sound " + name + " stops");
 	}
