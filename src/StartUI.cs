@@ -56,6 +56,7 @@ public class StartUI : MonoBehaviour {
 	public void Play ()
 	{
 		PlayerPrefs.DeleteAll ();
+		Time.timeScale = 1.0f;
 		SceneManager.LoadScene (0);
 	}
 

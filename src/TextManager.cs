@@ -26,18 +26,21 @@ public class TextManager : MonoBehaviour {
 	public void RepairSuccessfulOn ()
 	{
 		textRepairSuccessful.gameObject.SetActive (true);
+		CancelInvoke ();
 		Invoke ("TurnTextOff", 5.0f);
 	}
 
 	public void AllRepairsCompletedOn ()
 	{
 		textAllRepairsCompleted.gameObject.SetActive (true);
+		CancelInvoke ();
 		Invoke ("TurnTextOff", 5.0f);
 	}
 
 	public void PlayerCollisionOn ()
 	{
 		textPlayerCollision.gameObject.SetActive (true);		
+		CancelInvoke ();
 		Invoke ("TurnTextOff", 5.0f);
 	}
 

@@ -281,11 +281,12 @@ public class GameTests {
 	{
 		GameManager.repairscore = 3;
 		var gameManager = GameManager.instance;
-		Do ("click START");
+		Do ("click START", "click PAUSE");
 		for (var hits = 1; hits <= 10; hits++) {
 			Do ("OnCollisionEnter Player Spacestation");
 		}
 		Do ("click RETRY");
+		Assert.Equal (1, Time.timeScale);
 		Assert.True (gameManager == null && GameManager.instance != null && StartManager.instance != null);
 		Assert.Equal ("REPAIRS: 3/10", Text ("RepairsText").text);
 		Assert.Equal ("HEALTH: 100%", Text ("HealthText").text);

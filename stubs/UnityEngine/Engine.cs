@@ -100,6 +100,8 @@ namespace UnityEngine
 		public void StopAllCoroutines () => coroutines.ForEach (c => c.done = true);
 
 		public void Invoke (string methodName, float time) => Engine.Later (this, time, () => Engine.Call (this, methodName));
+
+		public void CancelInvoke () => Engine.Cancel (this);
 	}
 
 	class Coroutine
@@ -148,6 +150,8 @@ namespace UnityEngine
 			target.GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke (target, args);
 
 		internal static void Later (Object owner, float seconds, Action action) => timers.Add ((owner, Time.now + seconds, action));
+
+		internal static void Cancel (Object owner) => timers.RemoveAll (t => t.owner == owner);
 
 		static MonoBehaviour[] Behaviours (Func<GameObject, bool> which) => objects.Where (which).SelectMany (o => o.components).OfType<MonoBehaviour> ().ToArray ();
 
